@@ -1,0 +1,22 @@
+using UnityEngine;
+using System.Collections;
+
+public class InicioTienda : MonoBehaviour {
+	public GameObject PanelHover;
+	// Use this for initialization
+	void Start () {
+		PanelHover.SetActive (true);
+		StartCoroutine(Example());
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	IEnumerator Example() {
+		print(Time.time);
+		yield return new WaitForSeconds(3);
+		print(Time.time);
+	}
+}

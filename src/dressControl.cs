@@ -1,0 +1,314 @@
+using System.Collections;
+using UnityEngine.UI;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using System;
+
+/// <summary>
+/// Product card. Every lookup goes by child index, so reordering the card's children in the
+/// hierarchy breaks Awake and Start.
+/// </summary>
+public class dressControl : MonoBehaviour
+{
+    public string ID;
+    Toggle s, m, l;
+
+    Button addCar, comprar;
+
+    Button plus, less, topImg, midImg, botImg;
+
+    Text num, description, nameUi, precioUI;
+
+    string idTalla, idProduct;
+
+    Image camisaIMG;
+
+    int cantidad = 1, Max = 10;
+
+    string size = "M";
+    /// <summary>
+    /// Edge flags for ToggleUpdate: a size's flag is false only on the frame its toggle is first
+    /// seen on, so the others are cleared once and not every frame.
+    /// </summary>
+    bool fs = true, fm = true, fl = true;
+
+    /// <summary>
+    /// idt holds the size IDs by slot: 0 = S, 1 = M, 2 = L, 3 = XL.
+    /// </summary>
+    string[] MyDress = new string[4];
+    string[] idt = new string[4];
+
+    /// <summary>
+    /// Listeners are wired in Awake, before Start looks up the rest of the card.
+    /// </summary>
+    void Awake()
+    {
+        comprar = transform.gameObject.transform.GetChild(0).GetChild(8).gameObject.GetComponent<Button>();
+        addCar = transform.gameObject.transform.GetChild(0).GetChild(9).gameObject.GetComponent<Button>();
+
+        plus = transform.gameObject.transform.GetChild(0).GetChild(5).gameObject.GetComponent<Button>();
+        less = transform.gameObject.transform.GetChild(0).GetChild(6).gameObject.GetComponent<Button>();
+
+        topImg = transform.gameObject.transform.GetChild(1).GetChild(3).gameObject.GetComponent<Button>();
+        midImg = transform.gameObject.transform.GetChild(1).GetChild(4).gameObject.GetComponent<Button>();
+        botImg = transform.gameObject.transform.GetChild(1).GetChild(5).gameObject.GetComponent<Button>();
+
+        comprar.onClick.AddListener(delegate
+        {
+            functionComprar();
+        });
+
+        addCar.onClick.AddListener(delegate
+        {
+            functionAddCar();
+        });
+
+        plus.onClick.AddListener(delegate
+        {
+            functionPlus();
+        });
+
+        less.onClick.AddListener(delegate
+        {
+            functionLess();
+        });
+
+        topImg.onClick.AddListener(delegate
+        {
+            functiontopImg();
+        });
+
+        midImg.onClick.AddListener(delegate
+        {
+            functionmidImg();
+        });
+
+        botImg.onClick.AddListener(delegate
+        {
+            functionbotImg();
+        });
+    }
+
+    void Start()
+    {
+        s = transform.gameObject.transform.GetChild(0).GetChild(1).gameObject.GetComponent<Toggle>();
+        m = transform.gameObject.transform.GetChild(0).GetChild(2).gameObject.GetComponent<Toggle>();
+        l = transform.gameObject.transform.GetChild(0).GetChild(3).gameObject.GetComponent<Toggle>();
+
+        num = transform.gameObject.transform.GetChild(0).GetChild(7).gameObject.GetComponent<Text>();
+
+        description = transform.gameObject.transform.GetChild(0).GetChild(10).gameObject.GetComponent<Text>();
+        nameUi = transform.gameObject.transform.GetChild(0).GetChild(11).gameObject.GetComponent<Text>();
+        precioUI = transform.gameObject.transform.GetChild(1).GetChild(2).gameObject.GetComponent<Text>();
+
+        camisaIMG = transform.gameObject.transform.GetChild(1).GetChild(0).gameObject.GetComponent<Image>();
+
+        // M is the starting choice, to match the default size "M".
+        m.isOn = true;
+
+        // getDress is asked for the data here, so the toggles and buy buttons below are hidden
+        // until instanProduct shows the sizes that exist.
+        GameObject.Find("shopManager").GetComponent<ShopManager>().getDress(ID, gameObject);
+
+        s.gameObject.SetActive(false);
+        m.gameObject.SetActive(false);
+        l.gameObject.SetActive(false);
+
+        comprar.gameObject.SetActive(false);
+        addCar.gameObject.SetActive(false);
+
+    }
+
+    /// <summary>
+    /// The count is clamped every frame rather than in the buttons, so the value shown stays within
+    /// 1..10 after the next frame.
+    /// </summary>
+    void Update()
+    {
+
+        ToggleUpdate();
+
+        if (cantidad > 10)
+        {
+            cantidad = 10;
+        }
+
+        if (cantidad < 1)
+        {
+            cantidad = 1;
+        }
+
+        num.text = cantidad.ToString();
+    }
+
+    /// <summary>
+    /// Changing the ID asks for the data again. The toggles already shown stay active.
+    /// </summary>
+    public void UpdateID(string id)
+    {
+        ID = id;
+        GameObject.Find("shopManager").GetComponent<ShopManager>().getDress(ID, gameObject);
+    }
+
+    /// <summary>
+    /// data order: 0 name, 1 description, 2 sizes, 3 size IDs, 4 price, 5 product ID. Sizes and IDs
+    /// are dot-separated and paired by position, e.g. "S.M" with "7.9" gives S = 7 and M = 9.
+    /// </summary>
+    public void instanProduct(string[] data)
+    {
+
+        string nombre = data[0];
+        string tallas = data[2];
+        string tllID = data[3];
+        string desc = data[1];
+        string price = data[4];
+        idProduct = data[5];
+
+        nameUi.text = nombre;
+
+        string[] mm = tallas.Split('.');
+        string[] mm1 = tllID.Split('.');
+
+        for (int i = 0; i < mm.Length; i++)
+        {
+            if (mm[i] == "S")
+            {
+                s.gameObject.SetActive(true);
+                idt[0] = mm1[i];
+            }
+            if (mm[i] == "M")
+            {
+                m.gameObject.SetActive(true);
+                idt[1] = mm1[i];
+            }
+            if (mm[i] == "L")
+            {
+                l.gameObject.SetActive(true);
+                idt[2] = mm1[i];
+            }
+            // XL shows the L toggle and stores its ID in slot 3, but picking L reads slot 2, so
+            // idt[3] is never read here.
+            if (mm[i] == "XL")
+            {
+                l.gameObject.SetActive(true);
+                print("XL");
+                idt[3] = mm1[i];
+            }
+        }
+
+        precioUI.text = price;
+        description.text = desc;
+
+        comprar.gameObject.SetActive(true);
+        addCar.gameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// Keeps one size on. The most recently checked toggle clears the others and sets size and
+    /// idTalla. An S and M checked on the same frame both run, and the later check wins.
+    /// </summary>
+    void ToggleUpdate()
+    {
+        if (s.isOn == true && fs == true)
+        {
+            m.isOn = false;
+            l.isOn = false;
+            fs = false;
+            fm = true;
+            fl = true;
+            size = "S";
+            idTalla = idt[0];
+        }
+        else
+        {
+            fs = true;
+        }
+
+        if (m.isOn == true && fm == true)
+        {
+            s.isOn = false;
+            l.isOn = false;
+            fm = false;
+            fs = true;
+            fl = true;
+            size = "M";
+            idTalla = idt[1];
+        }
+        else
+        {
+            fm = true;
+        }
+
+        if (l.isOn == true && fl == true)
+        {
+            m.isOn = false;
+            s.isOn = false;
+            fl = false;
+            fm = true;
+            fs = true;
+            size = "L";
+            idTalla = idt[2];
+        }
+        else
+        {
+            fl = true;
+        }
+    }
+
+    /// <summary>
+    /// The slot index is read before addDress, and the new entry is filled at that index before add
+    /// is sent.
+    /// </summary>
+    void functionComprar()
+    {
+        int c = ShopManager.item;
+        GameObject.Find("shopManager").SendMessage("addDress");
+        ShopManager.shopCar[c].Crear(nameUi.text, num.text, precioUI.text, size, idTalla, idProduct);
+        GameObject.Find("shopManager").SendMessage("add");
+    }
+
+    /// <summary>
+    /// Sends product ID, size ID and the shown quantity as the payload for payUDirecto.
+    /// </summary>
+    void functionAddCar()
+    {
+        string[] myData = {idProduct,idTalla,num.text};
+        GameObject.Find("shopManager").SendMessage("payUDirecto", myData);
+    }
+
+    IEnumerable agrCarrito()
+    {
+        print("agregar");
+        yield return new WaitForSeconds(1f);
+        GameObject.Find("shopManager").SendMessage("agregarCarrito");
+    }
+
+    void functionLess()
+    {
+        cantidad--;
+    }
+
+    void functionPlus()
+    {
+        cantidad++;
+    }
+
+    /// <summary>
+    /// The main picture takes the sprite of the thumbnail that was pressed.
+    /// </summary>
+    void functionmidImg()
+    {
+        camisaIMG.sprite = midImg.GetComponent<Image>().sprite;
+    }
+
+    void functiontopImg()
+    {
+        camisaIMG.sprite = topImg.GetComponent<Image>().sprite;
+    }
+
+    void functionbotImg()
+    {
+        camisaIMG.sprite = botImg.GetComponent<Image>().sprite;
+    }
+
+}

@@ -21,7 +21,7 @@ public class LinksManager : MonoBehaviour {
 
 	string val;
 
-	string baseURL = "https://shop.example";
+	public string baseURL = "https://shop.example";
 	string postURL = string.Empty;
 	string postSingIn = string.Empty;
 	string postDir = string.Empty;
@@ -104,7 +104,7 @@ public class LinksManager : MonoBehaviour {
 			respuesta.SetActive (true);
 			fellback.text="Ingresa Correo y/o Contraseña";
 		} else {
-			postSingIn = baseURL + "/api/ingresar/" + segmento(logInfo[0].text) +"/"+ segmento(logInfo[1].text) +".php";
+			postSingIn = baseURL + "/api/ingresar/" + segmento(mail) +"/"+ segmento(pass) +".php";
 			WWW getURL = new WWW (postSingIn);
 			yield return getURL;
 			respuesta.SetActive (true);

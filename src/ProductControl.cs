@@ -67,7 +67,7 @@ public class ProductControl : MonoBehaviour
 		void functionDelete ()
 		{
 				Destroy (gameObject);
-				GameObject.Find ("shopManager").SendMessage ("deleteItem", transform.parent.childCount);
+				GameObject.Find ("shopManager").SendMessage ("deleteItem", transform.GetSiblingIndex ());
 
 		}
 

@@ -17,7 +17,7 @@ public class Dress
     public string idProduct { get; set; }
     public string idTalla { get; set; }
     /// <summary>
-    /// The fifth argument is stored in idProduct and the sixth in idTalla.
+    /// The fifth argument (idT) is stored in idTalla and the sixth (idP) in idProduct, as Crear does.
     /// </summary>
     public Dress(string Name, string Cantidad, string Precio, string Talla, string idT, string idP)
     {
@@ -25,8 +25,8 @@ public class Dress
         this.cantidad = Cantidad;
         this.prize = Precio;
         this.talla = Talla;
-        this.idProduct = idT;
-        this.idTalla = idP;
+        this.idProduct = idP;
+        this.idTalla = idT;
     }
     /// <summary>
     /// Overwrites every field of an existing entry: idP goes to idProduct, idT to idTalla.
@@ -71,7 +71,7 @@ public class ShopManager : MonoBehaviour
 
     string postURL;
     //post
-    string baseURL = "https://store.example";
+    public string baseURL = "https://store.example";
     //Base for targete server like bdd or Paid
     string basePayU = "https://sandbox.gateway.payulatam.com/ppp-web-gateway/";
 
@@ -132,15 +132,15 @@ public class ShopManager : MonoBehaviour
 
     public void PayU()
     {
-        StartCoroutine("enviarPayU");
+        StartCoroutine("PayUPay");
     }
     //SHOPPING FUNCTIONS 
     public void addTo(string Name, string Cantidad, string Precio, string Talla, string Tallaid, string pid, GameObject father)
     {
         Dress dress1 = new Dress(Name, Cantidad, Precio, Talla, Tallaid, pid);
         shopCar[item] = dress1;
-        updateCarrito(father);
         item++;
+        updateCarrito(father);
     }
     public void addDress()
     {

@@ -11,7 +11,6 @@ public class Tienda
     public static readonly string[] productos = { "1", "2", "3" };
 
     public ShopManager shopManager;
-    public TiendaManager tiendaManager;
     public LinksManager links;
     public CambioEscenasTienda menus;
     public vestidosImg vestidosCarrito;
@@ -88,13 +87,13 @@ public class Tienda
         GameObject camara = new GameObject("Main Camera");
         camara.AddComponent<Camera>();
         camara.AddComponent<CameraController>().Player = tienda.furry.transform;
-        tienda.tiendaManager = camara.AddComponent<TiendaManager>();
-        tienda.tiendaManager.sonidos = sonidos;
-        tienda.tiendaManager.sonido = camara.AddComponent<AudioSource>();
-        tienda.tiendaManager.efectos = new AudioSource[0];
-        tienda.tiendaManager.ctlTienda = canvas;
-        tienda.tiendaManager.father = tienda.grid;
-        tienda.tiendaManager.webViewPref = webView;
+        TiendaManager tiendaManager = camara.AddComponent<TiendaManager>();
+        tiendaManager.sonidos = sonidos;
+        tiendaManager.sonido = camara.AddComponent<AudioSource>();
+        tiendaManager.efectos = new AudioSource[0];
+        tiendaManager.ctlTienda = canvas;
+        tiendaManager.father = tienda.grid;
+        tiendaManager.webViewPref = webView;
         return tienda;
     }
 

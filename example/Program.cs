@@ -19,7 +19,7 @@ public static class Program
         Tienda tienda = Tienda.Construir(servidor.Url);
         Host.Frame();
 
-        string[] registro = { "Cliente", args[0], "Calle 10 # 20-30", "3001234567", args[1] };
+        string[] registro = { "Cliente", args[0], "Calle 10 # 20-30", "3001234567", args[1], args[1] };
         for (int i = 0; i < registro.Length; i++) tienda.links.getInfo[i].text = registro[i];
         tienda.links.Enviar();
         Host.Frame();
@@ -54,7 +54,7 @@ public static class Program
         }
 
         tienda.payU.onClick.Invoke();
-        Host.Frames(10);
+        Host.Frames(20);
         Console.WriteLine("Pago: " + Tienda.VistaAbierta()?.shown);
         return 0;
     }

@@ -57,7 +57,7 @@ public class Tienda
         GameObject formulario = Hijo(canvas, "Formulario");
         tienda.links = formulario.AddComponent<LinksManager>();
         tienda.links.baseURL = servidor;
-        tienda.links.getInfo = new[] { "Nombre", "Correo", "Direccion", "Telefono", "Clave" }.Select(n => Hijo<InputField>(formulario, n)).ToArray();
+        tienda.links.getInfo = new[] { "Nombre", "Correo", "Direccion", "Telefono", "Clave", "ConfirmarClave" }.Select(n => Hijo<InputField>(formulario, n)).ToArray();
         tienda.links.logInfo = new[] { "CorreoIngreso", "ClaveIngreso" }.Select(n => Hijo<InputField>(formulario, n)).ToArray();
         tienda.links.respuesta = Panel(formulario, "Respuesta");
         tienda.links.fellback = Hijo<Text>(tienda.links.respuesta, "Mensaje");

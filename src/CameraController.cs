@@ -17,7 +17,7 @@ public class CameraController : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 			if(Player){
-			transform.position = Vector3.Lerp(transform.position,Player.position,m_speed)+ new Vector3(0f,cameraX,-12f);
+			transform.position = Vector3.Lerp(transform.position,Player.position+ new Vector3(0f,cameraX,-12f),m_speed);
 		}
 
 	}

@@ -22,7 +22,7 @@ public class CameraController_m : MonoBehaviour
        
         if (Player)
         {
-            transform.position = Vector3.Lerp(transform.position, Player.position, m_speed) + new Vector3(0, 0, -12f);
+            transform.position = Vector3.Lerp(transform.position, Player.position + new Vector3(0, 0, -12f), m_speed);
          
         }
         

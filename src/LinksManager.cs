@@ -71,7 +71,7 @@ public class LinksManager : MonoBehaviour {
 	}
 
 	public IEnumerator enviarRegistro(){
-		postURL = baseURL + "/api/registro/" + segmento(getInfo[0].text) +"/"+ segmento(getInfo[1].text) +"/"+ segmento(getInfo[2].text)+"/"+ segmento(getInfo[3].text)+"/"+ segmento(getInfo[4].text)+"/" + segmento(getInfo[4].text) +".php";
+		postURL = baseURL + "/api/registro/" + segmento(getInfo[0].text) +"/"+ segmento(getInfo[1].text) +"/"+ segmento(getInfo[2].text)+"/"+ segmento(getInfo[3].text)+"/"+ segmento(getInfo[4].text)+"/" + segmento(getInfo[5].text) +".php";
 		WWW getURL = new WWW (postURL);
 		yield return getURL;
 		respuesta.SetActive (true);
@@ -100,7 +100,7 @@ public class LinksManager : MonoBehaviour {
 			pass += substring;
 		}
 		#endregion
-		if (logInfo[0].text == string.Empty || logInfo[1].text == string.Empty) {
+		if (mail == string.Empty || pass == string.Empty) {
 			respuesta.SetActive (true);
 			fellback.text="Ingresa Correo y/o Contraseña";
 		} else {

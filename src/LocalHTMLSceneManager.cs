@@ -20,8 +20,7 @@ public class LocalHTMLSceneManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reuses an existing "WebView" object. Each call still adds another UniWebView component to
-    /// it.
+    /// Reuses an existing "WebView" object and its UniWebView component.
     /// </summary>
     private UniWebView CreateWebView() {
         var webviewObj = GameObject.Find("WebView");
@@ -29,7 +28,10 @@ public class LocalHTMLSceneManager : MonoBehaviour {
             webviewObj = new GameObject("WebView");
         }
 
-        var webview = webviewObj.AddComponent<UniWebView>(); 
+        var webview = webviewObj.GetComponent<UniWebView>();
+        if(webview == null) {
+            webview = webviewObj.AddComponent<UniWebView>();
+        }
         webview.toolBarShow = true;
         return webview;
     }

@@ -186,27 +186,27 @@ public class ShopManager : MonoBehaviour
         updateCarrito(parent);
     }
     /// <summary>
-    /// The clear, add and pay requests are started without waiting on one another. Row i is taken
-    /// to match slot i.
+    /// The clear, each add and the pay request wait, in that order, for the one before. Row i is
+    /// taken to match slot i.
     /// </summary>
-    public void agregarCarrito()//In order to send to server Shopping Car
+    public IEnumerator agregarCarrito()//In order to send to server Shopping Car
     {
-        StartCoroutine("vaciarCarrito");
+        yield return StartCoroutine("vaciarCarrito");
         if (parent.transform.childCount != 0)
         {
             for (int i = 0; i < parent.transform.childCount; i++)
             {
-                StartCoroutine(PayUadd(shopCar[i].idProduct, shopCar[i].idTalla, shopCar[i].cantidad));
+                yield return StartCoroutine(PayUadd(shopCar[i].idProduct, shopCar[i].idTalla, shopCar[i].cantidad));
                 print("It: " + i + "IdProduct: " + shopCar[i].idProduct + "/ idTalla: " + shopCar[i].idTalla + "/cantidad: " + shopCar[i].cantidad);
             }
         }
-        StartCoroutine(PayUPay());
+        yield return StartCoroutine(PayUPay());
     }
     /// <summary>
     /// data is {product id, size id, quantity}. An empty size id reports an error instead of
-    /// buying.
+    /// buying. The pay request waits for the add.
     /// </summary>
-    public void payUDirecto(string[] data)
+    public IEnumerator payUDirecto(string[] data)
     {
         string idP = data[0];
         string idT = data[1];
@@ -214,8 +214,8 @@ public class ShopManager : MonoBehaviour
         print(idP + "/" + idT + "/" + cant);
         if (idT != string.Empty)
         {
-            StartCoroutine(PayUadd(idP, idT, cant));
-            StartCoroutine(PayUPay());
+            yield return StartCoroutine(PayUadd(idP, idT, cant));
+            yield return StartCoroutine(PayUPay());
         }
         else
         {

@@ -28,7 +28,7 @@ public class TriggersVestidos : MonoBehaviour {
 	}
 	public void SalirVestido1(){
 		Vestido1.SetActive (false);
-		gui.SetActive (false);
+		gui.SetActive (true);
         Player.enabled = true;
 	}
 	public void updatePhoto(){

@@ -27,8 +27,8 @@ public class dressControl : MonoBehaviour
 
     string size = "M";
     /// <summary>
-    /// Edge flags for ToggleUpdate: a size's flag is false only on the frame its toggle is first
-    /// seen on, so the others are cleared once and not every frame.
+    /// Edge flags for ToggleUpdate: a size's flag turns false when its toggle is first seen on and
+    /// true again once it is off, so the others are cleared once and not every frame.
     /// </summary>
     bool fs = true, fm = true, fl = true;
 
@@ -142,7 +142,7 @@ public class dressControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Changing the ID asks for the data again. The toggles already shown stay active.
+    /// Changing the ID asks for the data again; instanProduct then shows only the new product's sizes.
     /// </summary>
     public void UpdateID(string id)
     {
@@ -169,6 +169,11 @@ public class dressControl : MonoBehaviour
         string[] mm = tallas.Split('.');
         string[] mm1 = tllID.Split('.');
 
+        s.gameObject.SetActive(false);
+        m.gameObject.SetActive(false);
+        l.gameObject.SetActive(false);
+        idt = new string[4];
+
         for (int i = 0; i < mm.Length; i++)
         {
             if (mm[i] == "S")
@@ -186,8 +191,8 @@ public class dressControl : MonoBehaviour
                 l.gameObject.SetActive(true);
                 idt[2] = mm1[i];
             }
-            // XL shows the L toggle and stores its ID in slot 3, but picking L reads slot 2, so
-            // idt[3] is never read here.
+            // XL shows the L toggle and stores its ID in slot 3; picking L reads slot 3 when the
+            // product has no L.
             if (mm[i] == "XL")
             {
                 l.gameObject.SetActive(true);
@@ -195,6 +200,9 @@ public class dressControl : MonoBehaviour
                 idt[3] = mm1[i];
             }
         }
+
+        // The size that is on is read again with the new IDs.
+        fs = true; fm = true; fl = true;
 
         precioUI.text = price;
         description.text = desc;
@@ -205,7 +213,7 @@ public class dressControl : MonoBehaviour
 
     /// <summary>
     /// Keeps one size on. The most recently checked toggle clears the others and sets size and
-    /// idTalla. An S and M checked on the same frame both run, and the later check wins.
+    /// idTalla. Of toggles checked on the same frame, the first in S, M, L order wins.
     /// </summary>
     void ToggleUpdate()
     {
@@ -219,7 +227,7 @@ public class dressControl : MonoBehaviour
             size = "S";
             idTalla = idt[0];
         }
-        else
+        else if (s.isOn == false)
         {
             fs = true;
         }
@@ -234,7 +242,7 @@ public class dressControl : MonoBehaviour
             size = "M";
             idTalla = idt[1];
         }
-        else
+        else if (m.isOn == false)
         {
             fm = true;
         }
@@ -246,10 +254,10 @@ public class dressControl : MonoBehaviour
             fl = false;
             fm = true;
             fs = true;
-            size = "L";
-            idTalla = idt[2];
+            size = idt[2] == null ? "XL" : "L";
+            idTalla = idt[2] ?? idt[3];
         }
-        else
+        else if (l.isOn == false)
         {
             fl = true;
         }

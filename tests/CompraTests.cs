@@ -37,7 +37,13 @@ public class CompraTests : Prueba
 
         perchero.SalirVestido1();
         Assert.False(perchero.Vestido1.activeSelf);
+        Assert.True(perchero.gui.activeSelf);
         Assert.True(jugador.enabled);
+
+        perchero.ID = "3";
+        perchero.SendMessage("OnTriggerEnter2D", tienda.furry.GetComponent<Collider2D>());
+        Host.Frames(2);
+        Assert.Equal(new[] { false, false, true }, new[] { 1, 2, 3 }.Select(i => Datos(tienda.tarjetas["2"]).GetChild(i).gameObject.activeSelf));
 
         TriggersVestidos1 uno = Objeto<TriggersVestidos1>("Percha");
         uno.Vestido2 = Panel("Vestido2");
@@ -59,6 +65,10 @@ public class CompraTests : Prueba
         Transform datos = Datos(AbrirTarjeta(tienda, "3"));
         Assert.Equal("Vestido Coral", Texto(datos, 11));
         Assert.Equal(new[] { false, false, true }, new[] { 1, 2, 3 }.Select(i => datos.GetChild(i).gameObject.activeSelf));
+        datos.GetChild(3).GetComponent<Toggle>().isOn = true;
+        Host.Frame();
+        Clic(datos, 8);
+        Assert.Equal(new[] { "XL", "31" }, new[] { ShopManager.shopCar[0].talla, ShopManager.shopCar[0].idTalla });
 
         dressControl tarjeta = AbrirTarjeta(tienda, "2");
         datos = Datos(tarjeta);
@@ -68,8 +78,14 @@ public class CompraTests : Prueba
         Assert.True(new[] { 1, 2, 3, 8, 9 }.All(i => datos.GetChild(i).gameObject.activeSelf));
 
         datos.GetChild(1).GetComponent<Toggle>().isOn = true;
-        Host.Frame();
+        Host.Frames(2);
         Assert.False(datos.GetChild(2).GetComponent<Toggle>().isOn);
+        datos.GetChild(2).GetComponent<Toggle>().isOn = true;
+        Host.Frame();
+        Assert.False(datos.GetChild(1).GetComponent<Toggle>().isOn);
+        Assert.True(datos.GetChild(2).GetComponent<Toggle>().isOn);
+        datos.GetChild(1).GetComponent<Toggle>().isOn = true;
+        Host.Frame();
         Clic(datos, 6);
         Host.Frame();
         Assert.Equal("1", Texto(datos, 7));
@@ -77,7 +93,7 @@ public class CompraTests : Prueba
         Host.Frame();
         Assert.Equal("10", Texto(datos, 7));
         Clic(datos, 8);
-        Assert.Equal(new[] { "10", "S", "21", "2" }, new[] { ShopManager.shopCar[0].cantidad, ShopManager.shopCar[0].talla, ShopManager.shopCar[0].idTalla, ShopManager.shopCar[0].idProduct });
+        Assert.Equal(new[] { "10", "S", "21", "2" }, new[] { ShopManager.shopCar[1].cantidad, ShopManager.shopCar[1].talla, ShopManager.shopCar[1].idTalla, ShopManager.shopCar[1].idProduct });
 
         Clic(fotos, 4);
         Assert.Same(fotos.GetChild(4).GetComponent<Image>().sprite, fotos.GetChild(0).GetComponent<Image>().sprite);
@@ -124,12 +140,12 @@ public class CompraTests : Prueba
         tienda.shopManager.addTo("Vestido Amapola", "1", "89900", "S", "11", "1", tienda.grid);
         Host.Frame();
         tienda.payU.onClick.Invoke();
-        Host.Frames(10);
+        Host.Frames(20);
         Assert.Equal(servidor.Url + "/pago/?total=349700", Tienda.VistaAbierta().shown);
 
         Object.Destroy(Tienda.VistaAbierta().gameObject);
         tienda.shopManager.PayU();
-        Host.Frames(10);
+        Host.Frames(20);
         Assert.Equal(servidor.Url + "/pago/?total=349700", Tienda.VistaAbierta().shown);
     }
 
@@ -138,10 +154,10 @@ public class CompraTests : Prueba
     {
         Tienda tienda = TiendaConSesion("directo@x.co");
         Clic(Datos(AbrirTarjeta(tienda, "1")), 9);
-        Host.Frames(10);
+        Host.Frames(20);
         Assert.Equal(servidor.Url + "/pago/?total=89900", Tienda.VistaAbierta().shown);
 
-        tienda.shopManager.payUDirecto(new[] { "1", string.Empty, "1" });
+        tienda.shopManager.SendMessage("payUDirecto", new[] { "1", string.Empty, "1" });
         Assert.Equal("No hay tallas disponibles", servidor.errores.Last());
     }
 }

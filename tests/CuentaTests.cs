@@ -11,12 +11,17 @@ public class CuentaTests : Prueba
     {
         Tienda tienda = Tienda.Construir(servidor.Url);
         Host.Frame();
-        string[] registro = { "Lucia", "lucia@x.co", "Calle 2", "301", "clave" };
+        string[] registro = { "Lucia", "lucia@x.co", "Calle 2", "301", "clave", "otra" };
         for (int i = 0; i < registro.Length; i++) tienda.links.getInfo[i].text = registro[i];
 
         tienda.links.Enviar();
         Host.Frame();
         Assert.True(tienda.links.respuesta.activeSelf);
+        Assert.Equal("Las contraseñas no coinciden", tienda.links.fellback.text);
+
+        tienda.links.getInfo[5].text = "clave";
+        tienda.links.Enviar();
+        Host.Frame();
         Assert.Equal("Registro exitoso, Lucia", tienda.links.fellback.text);
 
         tienda.links.Enviar();

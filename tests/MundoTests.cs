@@ -221,7 +221,7 @@ public class MundoTests : Prueba
         local.LoadFromFile();
         Assert.Equal(new System.Uri(Path.Combine(Directory.GetCurrentDirectory(), "StreamingAssets", "paginas", "ayuda.html")).AbsoluteUri, GameObject.Find("WebView").GetComponent<UniWebView>().shown);
         local.LoadFromText();
-        Assert.Equal("<p>Hola</p>", GameObject.Find("WebView").GetComponents<UniWebView>()[1].shown);
+        Assert.Equal("<p>Hola</p>", Assert.Single(GameObject.Find("WebView").GetComponents<UniWebView>()).shown);
 
         TopSceneManager top = Objeto<TopSceneManager>("Top");
         top.webview = Panel("WebView");

@@ -36,7 +36,7 @@ public abstract class Prueba
     {
         Tienda tienda = Tienda.Construir(servidor.Url);
         Host.Frame();
-        string[] registro = { "Ana", correo, "Calle 1", "300", "clave" };
+        string[] registro = { "Ana", correo, "Calle 1", "300", "clave", "clave" };
         for (int i = 0; i < registro.Length; i++) tienda.links.getInfo[i].text = registro[i];
         tienda.links.Enviar();
         tienda.links.logInfo[0].text = correo;

@@ -12,10 +12,10 @@ public class UniWebView : MonoBehaviour
 
     public string shown { get; private set; }
 
-    /// <summary>A view made with only a url loads and shows it.</summary>
+    /// <summary>A view made with only a url, and given no page before, loads and shows it.</summary>
     void Start()
     {
-        if (!string.IsNullOrEmpty(url))
+        if (!string.IsNullOrEmpty(url) && loaded == null)
         {
             Load();
             Show(false, UniWebViewTransitionEdge.None, 0.4f, null);

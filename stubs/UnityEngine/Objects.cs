@@ -98,9 +98,13 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value) { SendMessage(methodName, new[] { value }); }
 
+        /// <summary>A method that returns IEnumerator is started as a coroutine.</summary>
         void SendMessage(string methodName, object[] args)
         {
-            foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>()) Host.Call(behaviour, methodName, args);
+            foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>())
+            {
+                if (Host.Call(behaviour, methodName, args) is IEnumerator routine) behaviour.StartCoroutine(routine);
+            }
         }
 
         /// <summary>Active objects only, kept ones included.</summary>
@@ -158,12 +162,17 @@ namespace UnityEngine
 
         public static void print(object message) { Console.WriteLine(message); }
 
-        /// <summary>Runs up to the first yield now; the rest in later frames.</summary>
-        public void StartCoroutine(IEnumerator routine) { Host.Step(new Host.Routine { owner = this, steps = routine }); }
+        /// <summary>Runs up to the first yield now; the rest in later frames. Yielding the result waits for its end.</summary>
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            Host.Routine started = new Host.Routine { owner = this, steps = routine };
+            Host.Step(started);
+            return started;
+        }
 
-        public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Host.Call(this, methodName, new object[0])); }
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Host.Call(this, methodName, new object[0])); }
 
-        public void StartCoroutine(string methodName, object value) { StartCoroutine((IEnumerator)Host.Call(this, methodName, new[] { value })); }
+        public Coroutine StartCoroutine(string methodName, object value) { return StartCoroutine((IEnumerator)Host.Call(this, methodName, new[] { value })); }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
 
@@ -175,10 +184,15 @@ namespace UnityEngine
         public void CancelInvoke() { Host.timers.RemoveAll(t => t.owner == this); }
     }
 
+    public class Coroutine
+    {
+        internal bool done;
+    }
+
     /// <summary>Host side of the stand-in, the engine's part: frames, prefabs, input and a reset for tests.</summary>
     public static class Host
     {
-        internal class Routine { public MonoBehaviour owner; public IEnumerator steps; public int frame; public float until; }
+        internal class Routine : Coroutine { public MonoBehaviour owner; public IEnumerator steps; public int frame; public float until; }
 
         internal class Timer { public MonoBehaviour owner; public string method; public float due, rate; }
 
@@ -214,7 +228,7 @@ namespace UnityEngine
             }
             foreach (Routine r in routines.ToArray())
             {
-                if (routines.Contains(r) && frameCount > r.frame && Time.time >= r.until)
+                if (routines.Contains(r) && frameCount > r.frame && Time.time >= r.until && !(r.steps.Current is Coroutine c && !c.done))
                 {
                     routines.Remove(r);
                     Step(r);
@@ -282,7 +296,11 @@ namespace UnityEngine
 
         internal static void Step(Routine routine)
         {
-            if (!routine.steps.MoveNext()) return;
+            if (!routine.steps.MoveNext())
+            {
+                routine.done = true;
+                return;
+            }
             routine.frame = frameCount;
             routine.until = routine.steps.Current is WaitForSeconds wait ? Time.time + wait.seconds : 0f;
             routines.Add(routine);

@@ -37,7 +37,7 @@ public class LinksManager : MonoBehaviour {
 	}
 
 	public void social(int i){
-		GameObject newWeb = Instantiate (webViewPref, webViewPref.transform.position, webViewPref.transform.rotation) as GameObject;
+		GameObject newWeb = Instantiate (webViewPref, webViewPref.transform.position, webViewPref.transform.rotation);
 		newWeb.SetActive (false);
 		newWeb.SetActive (true);
 		switch (i) {
@@ -94,8 +94,7 @@ public class LinksManager : MonoBehaviour {
 		foreach (var substring in substrings){
 			mail += substring;
 		}
-		char delimiter2 = ' ';
-		string[] substrings2 = logInfo[1].text.Split(delimiter2);
+		string[] substrings2 = logInfo[1].text.Split(delimiter);
 		foreach (var substring in substrings2){
 			pass += substring;
 		}

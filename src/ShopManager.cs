@@ -137,15 +137,13 @@ public class ShopManager : MonoBehaviour
     //SHOPPING FUNCTIONS 
     public void addTo(string Name, string Cantidad, string Precio, string Talla, string Tallaid, string pid, GameObject father)
     {
-        Dress dress1 = new Dress(Name, Cantidad, Precio, Talla, Tallaid, pid);
-        shopCar[item] = dress1;
+        shopCar[item] = new Dress(Name, Cantidad, Precio, Talla, Tallaid, pid);
         item++;
         updateCarrito(father);
     }
     public void addDress()
     {
-        Dress dress1 = new Dress(string.Empty, "1", string.Empty, string.Empty, string.Empty, string.Empty);
-        shopCar[item] = dress1;
+        shopCar[item] = new Dress(string.Empty, "1", string.Empty, string.Empty, string.Empty, string.Empty);
         item++;
     }
     /// <summary>
@@ -166,7 +164,7 @@ public class ShopManager : MonoBehaviour
         for (int i = 0; i < item; i++)
         {
             //register on the prefab from resources the name of the item
-            GameObject inv = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation) as GameObject;
+            GameObject inv = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation);
             // Prefab layout: child 1 is the name, 4 the quantity, 5 the size and 6 the price.
             inv.SendMessage("newID", shopCar[i].idProduct);
             inv.transform.SetParent(father.transform, false);
@@ -387,11 +385,10 @@ public class ShopManager : MonoBehaviour
         yield return getURL;
         var N = JSON.Parse(getURL.text);
         var T = N[0]["imagenes"][0]["url"];
-        string cc = T.ToString();
         // ToString keeps the JSON quotes. "\"a.png\"" splits into "", "a.png", "", so index 1 is
         // the bare value.
-        string[] ccc = cc.Split('"');
-        string u = baseURL + "/media/" + ccc[1];
+        string[] parts = T.ToString().Split('"');
+        string imgURL = baseURL + "/media/" + parts[1];
 
 
     }

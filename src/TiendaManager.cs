@@ -75,7 +75,7 @@ public class TiendaManager : MonoBehaviour {
 	}
 	IEnumerator nextLinkin(string url)
 	{
-		GameObject webView = Instantiate (webViewPref, webViewPref.transform.position, webViewPref.transform.rotation) as GameObject;
+		GameObject webView = Instantiate (webViewPref, webViewPref.transform.position, webViewPref.transform.rotation);
 		webView.SetActive (false);
 		// The view is enabled again after 0.1 s and only then given its url.
 		yield return new WaitForSeconds (0.1f);

@@ -22,7 +22,7 @@ public class redesLinks : MonoBehaviour {
     /// </summary>
     public void social(int i)
     {
-        GameObject uni = Instantiate(webViewPref, webViewPref.transform.position,webViewPref.transform.rotation) as GameObject;
+        GameObject uni = Instantiate(webViewPref, webViewPref.transform.position,webViewPref.transform.rotation);
 
         uni.SetActive(false);
 

@@ -29,11 +29,7 @@ public class vestidosImg : MonoBehaviour {
         {
             for (int j = 0; j < vestidos.Length; j++)
             {
-                string a = panelCarrito.transform.GetChild(i).GetComponent<ProductControl>().ID;
-
-                string b = vestidos[j].GetComponent<dressControl>().ID;
-
-                if (a == b)
+                if (panelCarrito.transform.GetChild(i).GetComponent<ProductControl>().ID == vestidos[j].GetComponent<dressControl>().ID)
                 {
                     panelCarrito.transform.GetChild(i).GetComponent<Image>().sprite = vestidos[j].transform.GetChild(1).GetChild(0).GetComponent<Image>().sprite;
                 }

@@ -32,6 +32,11 @@ namespace UnityEngine
             return copy;
         }
 
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return (T)Instantiate((Object)original, position, rotation);
+        }
+
         /// <summary>The object and its children go at the end of the frame.</summary>
         public static void Destroy(Object obj) { Host.doomed.Add((GameObject)obj); }
 

@@ -57,8 +57,8 @@ public class ProductControl : MonoBehaviour
 		void functionPlus ()
 		{
 				cantidad++;
-				if (cantidad > 10) {
-						cantidad = 10;
+				if (cantidad > Max) {
+						cantidad = Max;
 				}
 				gameObject.transform.GetChild (4).gameObject.GetComponent<Text> ().text = cantidad.ToString ();
 				GameObject.Find ("shopManager").SendMessage ("newCantidad");

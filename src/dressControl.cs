@@ -128,9 +128,9 @@ public class dressControl : MonoBehaviour
 
         ToggleUpdate();
 
-        if (cantidad > 10)
+        if (cantidad > Max)
         {
-            cantidad = 10;
+            cantidad = Max;
         }
 
         if (cantidad < 1)

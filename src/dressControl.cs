@@ -43,15 +43,15 @@ public class dressControl : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        comprar = transform.gameObject.transform.GetChild(0).GetChild(8).gameObject.GetComponent<Button>();
-        addCar = transform.gameObject.transform.GetChild(0).GetChild(9).gameObject.GetComponent<Button>();
+        comprar = transform.GetChild(0).GetChild(8).gameObject.GetComponent<Button>();
+        addCar = transform.GetChild(0).GetChild(9).gameObject.GetComponent<Button>();
 
-        plus = transform.gameObject.transform.GetChild(0).GetChild(5).gameObject.GetComponent<Button>();
-        less = transform.gameObject.transform.GetChild(0).GetChild(6).gameObject.GetComponent<Button>();
+        plus = transform.GetChild(0).GetChild(5).gameObject.GetComponent<Button>();
+        less = transform.GetChild(0).GetChild(6).gameObject.GetComponent<Button>();
 
-        topImg = transform.gameObject.transform.GetChild(1).GetChild(3).gameObject.GetComponent<Button>();
-        midImg = transform.gameObject.transform.GetChild(1).GetChild(4).gameObject.GetComponent<Button>();
-        botImg = transform.gameObject.transform.GetChild(1).GetChild(5).gameObject.GetComponent<Button>();
+        topImg = transform.GetChild(1).GetChild(3).gameObject.GetComponent<Button>();
+        midImg = transform.GetChild(1).GetChild(4).gameObject.GetComponent<Button>();
+        botImg = transform.GetChild(1).GetChild(5).gameObject.GetComponent<Button>();
 
         comprar.onClick.AddListener(delegate
         {
@@ -91,17 +91,17 @@ public class dressControl : MonoBehaviour
 
     void Start()
     {
-        s = transform.gameObject.transform.GetChild(0).GetChild(1).gameObject.GetComponent<Toggle>();
-        m = transform.gameObject.transform.GetChild(0).GetChild(2).gameObject.GetComponent<Toggle>();
-        l = transform.gameObject.transform.GetChild(0).GetChild(3).gameObject.GetComponent<Toggle>();
+        s = transform.GetChild(0).GetChild(1).gameObject.GetComponent<Toggle>();
+        m = transform.GetChild(0).GetChild(2).gameObject.GetComponent<Toggle>();
+        l = transform.GetChild(0).GetChild(3).gameObject.GetComponent<Toggle>();
 
-        num = transform.gameObject.transform.GetChild(0).GetChild(7).gameObject.GetComponent<Text>();
+        num = transform.GetChild(0).GetChild(7).gameObject.GetComponent<Text>();
 
-        description = transform.gameObject.transform.GetChild(0).GetChild(10).gameObject.GetComponent<Text>();
-        nameUi = transform.gameObject.transform.GetChild(0).GetChild(11).gameObject.GetComponent<Text>();
-        precioUI = transform.gameObject.transform.GetChild(1).GetChild(2).gameObject.GetComponent<Text>();
+        description = transform.GetChild(0).GetChild(10).gameObject.GetComponent<Text>();
+        nameUi = transform.GetChild(0).GetChild(11).gameObject.GetComponent<Text>();
+        precioUI = transform.GetChild(1).GetChild(2).gameObject.GetComponent<Text>();
 
-        camisaIMG = transform.gameObject.transform.GetChild(1).GetChild(0).gameObject.GetComponent<Image>();
+        camisaIMG = transform.GetChild(1).GetChild(0).gameObject.GetComponent<Image>();
 
         // M is the starting choice, to match the default size "M".
         m.isOn = true;

@@ -18,11 +18,11 @@ public class EntrarTienda : MonoBehaviour {
     void OnTriggerEnter2D(Collider2D col)
     {       
 		PanelTiendaEntrar.SetActive (true);
-		StartCoroutine(Example());
+		StartCoroutine(CargarTienda());
      
            
     }
-	IEnumerator Example() {
+	IEnumerator CargarTienda() {
 		print(Time.time);
 		yield return new WaitForSeconds(2);
 		print(Time.time);

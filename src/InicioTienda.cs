@@ -6,7 +6,7 @@ public class InicioTienda : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		PanelHover.SetActive (true);
-		StartCoroutine(Example());
+		StartCoroutine(Espera());
 	}
 	
 	// Update is called once per frame
@@ -14,7 +14,7 @@ public class InicioTienda : MonoBehaviour {
 	
 	}
 
-	IEnumerator Example() {
+	IEnumerator Espera() {
 		print(Time.time);
 		yield return new WaitForSeconds(3);
 		print(Time.time);

@@ -166,38 +166,38 @@ public class dressControl : MonoBehaviour
 
         nameUi.text = nombre;
 
-        string[] mm = tallas.Split('.');
-        string[] mm1 = tllID.Split('.');
+        string[] sizeNames = tallas.Split('.');
+        string[] sizeIds = tllID.Split('.');
 
         s.gameObject.SetActive(false);
         m.gameObject.SetActive(false);
         l.gameObject.SetActive(false);
         idt = new string[4];
 
-        for (int i = 0; i < mm.Length; i++)
+        for (int i = 0; i < sizeNames.Length; i++)
         {
-            if (mm[i] == "S")
+            if (sizeNames[i] == "S")
             {
                 s.gameObject.SetActive(true);
-                idt[0] = mm1[i];
+                idt[0] = sizeIds[i];
             }
-            if (mm[i] == "M")
+            if (sizeNames[i] == "M")
             {
                 m.gameObject.SetActive(true);
-                idt[1] = mm1[i];
+                idt[1] = sizeIds[i];
             }
-            if (mm[i] == "L")
+            if (sizeNames[i] == "L")
             {
                 l.gameObject.SetActive(true);
-                idt[2] = mm1[i];
+                idt[2] = sizeIds[i];
             }
             // XL shows the L toggle and stores its ID in slot 3; picking L reads slot 3 when the
             // product has no L.
-            if (mm[i] == "XL")
+            if (sizeNames[i] == "XL")
             {
                 l.gameObject.SetActive(true);
                 print("XL");
-                idt[3] = mm1[i];
+                idt[3] = sizeIds[i];
             }
         }
 
@@ -269,9 +269,9 @@ public class dressControl : MonoBehaviour
     /// </summary>
     void functionComprar()
     {
-        int c = ShopManager.item;
+        int slot = ShopManager.item;
         GameObject.Find("shopManager").SendMessage("addDress");
-        ShopManager.shopCar[c].Crear(nameUi.text, num.text, precioUI.text, size, idTalla, idProduct);
+        ShopManager.shopCar[slot].Crear(nameUi.text, num.text, precioUI.text, size, idTalla, idProduct);
         GameObject.Find("shopManager").SendMessage("add");
     }
 

@@ -23,7 +23,7 @@ public class LinksManager : MonoBehaviour {
 
 	public string baseURL = "https://shop.example";
 	string postURL = string.Empty;
-	string postSingIn = string.Empty;
+	string postSignIn = string.Empty;
 	string postDir = string.Empty;
 	string postMail = string.Empty;
 	string postTel = string.Empty;
@@ -63,7 +63,7 @@ public class LinksManager : MonoBehaviour {
 	}
 
 	public void SingIn(){
-		StartCoroutine ("enviarSingIn");
+		StartCoroutine ("enviarSignIn");
 	}
 
 	private static string segmento(string valor){
@@ -80,7 +80,7 @@ public class LinksManager : MonoBehaviour {
 		print (N[0]);
 	}
 
-	public IEnumerator enviarSingIn (){
+	public IEnumerator enviarSignIn (){
 		#region variables
 		print (logInfo.Length);
 		print (logInfo[0].text == string.Empty);
@@ -103,8 +103,8 @@ public class LinksManager : MonoBehaviour {
 			respuesta.SetActive (true);
 			fellback.text="Ingresa Correo y/o Contraseña";
 		} else {
-			postSingIn = baseURL + "/api/ingresar/" + segmento(mail) +"/"+ segmento(pass) +".php";
-			WWW getURL = new WWW (postSingIn);
+			postSignIn = baseURL + "/api/ingresar/" + segmento(mail) +"/"+ segmento(pass) +".php";
+			WWW getURL = new WWW (postSignIn);
 			yield return getURL;
 			respuesta.SetActive (true);
 			SimpleJSON.JSONNode N = SimpleJSON.JSON.Parse (getURL.text);

@@ -13,7 +13,7 @@ public class Dress
     public string name { get; set; }
     public string talla { get; set; }
     public string cantidad { get; set; }
-    public string prize { get; set; }
+    public string price { get; set; }
     public string idProduct { get; set; }
     public string idTalla { get; set; }
     /// <summary>
@@ -23,7 +23,7 @@ public class Dress
     {
         this.name = Name;
         this.cantidad = Cantidad;
-        this.prize = Precio;
+        this.price = Precio;
         this.talla = Talla;
         this.idProduct = idP;
         this.idTalla = idT;
@@ -36,7 +36,7 @@ public class Dress
         //Nombre/Cantidad/Precio/Talla
         this.name = Name;
         this.cantidad = Cantidad;
-        this.prize = Precio;
+        this.price = Precio;
         this.talla = Talla;
         this.idProduct = idP;
         this.idTalla = idT;
@@ -171,7 +171,7 @@ public class ShopManager : MonoBehaviour
             inv.transform.GetChild(1).gameObject.GetComponent<UnityEngine.UI.Text>().text = shopCar[i].name;
             inv.transform.GetChild(4).gameObject.GetComponent<UnityEngine.UI.Text>().text = shopCar[i].cantidad;
             inv.transform.GetChild(5).gameObject.GetComponent<UnityEngine.UI.Text>().text = shopCar[i].talla;
-            inv.transform.GetChild(6).gameObject.GetComponent<UnityEngine.UI.Text>().text = shopCar[i].prize;
+            inv.transform.GetChild(6).gameObject.GetComponent<UnityEngine.UI.Text>().text = shopCar[i].price;
         }
         //ACTUALIZAR IMAGEN
         if (GameObject.Find("Marcos"))
@@ -292,7 +292,7 @@ public class ShopManager : MonoBehaviour
         shopCar[pos].name = N[0]["name"];
         shopCar[pos].cantidad = N[0]["cantidad"];
         shopCar[pos].talla = N[0]["talla"];
-        shopCar[pos].prize = N[0]["prize"];
+        shopCar[pos].price = N[0]["prize"];
     }
 
     public void getDress(string id, GameObject nameObj)

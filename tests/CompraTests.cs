@@ -109,7 +109,7 @@ public class CompraTests : Prueba
         tienda.shopManager.addTo("Vestido Brisa", "2", "129900", "L", "23", "2", tienda.grid);
         Host.Frame();
         Dress brisa = ShopManager.shopCar[1];
-        Assert.Equal(new[] { "Vestido Amapola", "1", "M", "89900", "1", "12" }, new[] { ShopManager.shopCar[0].name, ShopManager.shopCar[0].cantidad, ShopManager.shopCar[0].talla, ShopManager.shopCar[0].prize, ShopManager.shopCar[0].idProduct, ShopManager.shopCar[0].idTalla });
+        Assert.Equal(new[] { "Vestido Amapola", "1", "M", "89900", "1", "12" }, new[] { ShopManager.shopCar[0].name, ShopManager.shopCar[0].cantidad, ShopManager.shopCar[0].talla, ShopManager.shopCar[0].price, ShopManager.shopCar[0].idProduct, ShopManager.shopCar[0].idTalla });
         Assert.Equal(new[] { "2", "23" }, new[] { brisa.idProduct, brisa.idTalla });
         Assert.Equal(2, tienda.grid.transform.childCount);
         Transform fila = tienda.grid.transform.GetChild(1);

@@ -79,6 +79,6 @@ public class TiendaTests : Prueba
         tienda.shopManager.inventario(0);
         Host.Frame();
         Dress ranura = ShopManager.shopCar[0];
-        Assert.Equal(new[] { "Vestido Amapola", "4", "S", "89900" }, new[] { ranura.name, ranura.cantidad, ranura.talla, ranura.prize });
+        Assert.Equal(new[] { "Vestido Amapola", "4", "S", "89900" }, new[] { ranura.name, ranura.cantidad, ranura.talla, ranura.price });
     }
 }
